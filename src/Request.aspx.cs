@@ -1,0 +1,16 @@
+using Newtonsoft.Json;
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace LorbeVel
+{
+    public class Request : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            
+        }
+    }
+}
