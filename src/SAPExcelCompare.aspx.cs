@@ -23,7 +23,7 @@ namespace LorbeVel
         protected Button btnScanned_Not_Found_Transfer;
         protected Button btnNot_Found_in_SAP_Excel_Transfer;
 
-        string apiUrl = "http://203.0.113.10/ObleRen_API/";
+        string apiUrl = System.Configuration.ConfigurationManager.AppSettings["ObleRen_API"];
         protected void Page_Load(object sender, EventArgs e)
         {
         }
@@ -172,4 +172,31 @@ namespace LorbeVel
     }
 
 
+}
+
+/// <summary>
+/// The service reads the JSON key Date from this property name.
+/// </summary>
+public class FileNameReq
+{
+    public string Date { get; set; }
+    public FileNameReq(string Date)
+    {
+        this.Date = Date;
+    }
+}
+
+/// <summary>
+/// The service reads the JSON keys FileName and Date from these property names.
+/// </summary>
+public class FileNameBranch_Date
+{
+    public string FileName { get; set; }
+
+    public string Date { get; set; }
+    public FileNameBranch_Date(string FileName, string Date)
+    {
+        this.FileName = FileName;
+        this.Date = Date;
+    }
 }

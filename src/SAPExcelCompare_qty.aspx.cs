@@ -27,7 +27,7 @@ namespace LorbeVel
         protected DropDownList ddlReportType;
         protected Button btnScanned_Not_Found_Transfer;
 
-        string apiUrl = "http://203.0.113.10/ObleRen_API/";
+        string apiUrl = System.Configuration.ConfigurationManager.AppSettings["ObleRen_API"];
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
@@ -174,4 +174,28 @@ namespace LorbeVel
     }
 
    
+}
+
+/// <summary>
+/// The service reads the JSON keys FileName, Date, ReportType, FromDate and ToDate from these property names.
+/// </summary>
+public class FileNameBranch_Date_reportType_DateRange
+{
+    public string FileName { get; set; }
+
+    public string Date { get; set; }
+
+    public string ReportType { get; set; }
+
+    public string FromDate { get; set; }
+
+    public string ToDate { get; set; }
+    public FileNameBranch_Date_reportType_DateRange(string FileName, string Date, string ReportType, string FromDate, string ToDate)
+    {
+        this.FileName = FileName;
+        this.Date = Date;
+        this.ReportType = ReportType;
+        this.FromDate = FromDate;
+        this.ToDate = ToDate;
+    }
 }

@@ -25,7 +25,7 @@ namespace LorbeVel
         protected Button btnss;
         protected Button btnsssss;
 
-        private string apiUrl = "http://203.0.113.10/Lead_API/";
+        private string apiUrl = System.Configuration.ConfigurationManager.AppSettings["Lead_API"];
         protected void Page_Load(object sender, EventArgs e)
         {
            

@@ -27,7 +27,7 @@ namespace LorbeVel
         protected Button btnss;
 
         string strUserID = "";
-        string apiUrl = "http://203.0.113.10/ObleRen_API/";
+        string apiUrl = System.Configuration.ConfigurationManager.AppSettings["ObleRen_API"];
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
@@ -167,5 +167,35 @@ namespace LorbeVel
         protected void AdddVoucher_Click(object sender, EventArgs e)
         {
         }
+    }
+}
+
+/// <summary>
+/// The service reads the JSON key UserID from this property name.
+/// </summary>
+public class UserId_BranchID
+{
+    public string UserID { get; set; }
+    public UserId_BranchID(string UserID)
+    {
+        this.UserID = UserID;
+    }
+}
+
+/// <summary>
+/// The service reads the JSON keys BranchID, FromDate and ToDate from these property names.
+/// </summary>
+public class BranchId_DateRange
+{
+    public string BranchID { get; set; }
+
+    public string FromDate { get; set; }
+
+    public string ToDate { get; set; }
+    public BranchId_DateRange(string BranchID, string FromDate, string ToDate)
+    {
+        this.BranchID = BranchID;
+        this.FromDate = FromDate;
+        this.ToDate = ToDate;
     }
 }

@@ -23,7 +23,7 @@ namespace LorbeVel
         protected System.Web.UI.WebControls.Button btnss;
         protected System.Web.UI.WebControls.Button btnsssss;
 
-        private string apiUrl = "http://10.10.20.63/ObleRen_API/";
+        private string apiUrl = System.Configuration.ConfigurationManager.AppSettings["ObleRen_API"];
 
         protected void Page_Load(object sender, EventArgs e)
         {

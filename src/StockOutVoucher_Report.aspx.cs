@@ -26,7 +26,7 @@ namespace LorbeVel
         protected System.Web.UI.WebControls.Button btnsssss;
         protected System.Web.UI.WebControls.Button btnss;
 
-        private string apiUrl = "http://10.10.20.63/ObleRen_API/";
+        private string apiUrl = System.Configuration.ConfigurationManager.AppSettings["ObleRen_API"];
         private string strUserID = "";
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -1,0 +1,1 @@
+<%@ Application Inherits="LorbeVel.Global" Language="C#" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/Site.Master" Inherits="LorbeVel.Login" Title="Login" %>

@@ -1,0 +1,9 @@
+<%@ Page Language="C#" MasterPageFile="~/Menu_RalviDex.Master" Inherits="LorbeVel.StockOutVoucher" Title="StockOutVoucher" %>
+<asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    From <input type="text" id="txtFromDate" runat="server" onchange="document.getElementById('ctl00_ContentPlaceHolder1_hfFromDate').value=this.value" />
+    <input type="hidden" id="hfFromDate" runat="server" />
+    To <input type="text" id="txtToDate" runat="server" onchange="document.getElementById('ctl00_ContentPlaceHolder1_hfToDate').value=this.value" />
+    <input type="hidden" id="hfToDate" runat="server" />
+    <asp:Button ID="btnss" runat="server" Text="Item detail" OnClick="Addd_Click" />
+    <asp:Button ID="btnsssss" runat="server" Text="Vouchers" OnClick="AdddVoucher_Click" />
+</asp:Content>
