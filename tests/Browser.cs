@@ -29,9 +29,9 @@ namespace LorbeVel.Tests
             foreach (Match input in Regex.Matches(Html, "<input [^>]*>"))
                 if (Attribute(input.Value, "type") != "submit")
                     form[Attribute(input.Value, "name")] = WebUtility.HtmlDecode(Attribute(input.Value, "value") ?? "");
-            foreach (Match select in Regex.Matches(Html, "<select name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+            foreach (Match select in Regex.Matches(Html, "<select name=\"([^\"]*)\".*?</select>", RegexOptions.Singleline))
             {
-                string[] options = Options(select.Groups[2].Value);
+                string[] options = OptionsIn(select.Value);
                 if (options.Length > 0) form[select.Groups[1].Value] = options[0];
             }
             for (int i = 0; i < idsAndValues.Length; i += 2)
@@ -41,10 +41,14 @@ namespace LorbeVel.Tests
         }
 
         // The values of a drop-down list, the selected one first.
-        public string[] Options(string selectOrId)
+        public string[] Options(string id)
         {
-            string html = selectOrId.Contains("<") ? selectOrId : Regex.Match(Html, "<select name=\"[^\"]*\\$" + selectOrId + "\".*?</select>", RegexOptions.Singleline).Value;
-            return Regex.Matches(html, "<option( selected=\"selected\")? value=\"([^\"]*)\"").Cast<Match>()
+            return OptionsIn(Regex.Match(Html, "<select name=\"[^\"]*\\$" + id + "\".*?</select>", RegexOptions.Singleline).Value);
+        }
+
+        static string[] OptionsIn(string select)
+        {
+            return Regex.Matches(select, "<option( selected=\"selected\")? value=\"([^\"]*)\"").Cast<Match>()
                 .OrderBy(m => m.Groups[1].Success ? 0 : 1).Select(m => WebUtility.HtmlDecode(m.Groups[2].Value)).ToArray();
         }
 

@@ -35,7 +35,9 @@ namespace LorbeVel.Tests
         [Fact]
         public void SAPExcelCompareFailsOnTheFileListForABadDate()
         {
-            Assert.Equal(HttpStatusCode.InternalServerError, FilesOf("SAPExcelCompare.aspx", "10/01/2026").Response.StatusCode);
+            var browser = FilesOf("SAPExcelCompare.aspx", "10/01/2026");
+            Assert.Equal(HttpStatusCode.InternalServerError, browser.Response.StatusCode);
+            Assert.Contains("jkkskk", browser.Html);
         }
 
         [Fact]
