@@ -56,8 +56,7 @@ namespace LorbeVel.Tests
 
         static Browser Report(string page, string button, string from, string to, params string[] more)
         {
-            var browser = new Browser().Open(page);
-            return browser.Click(button, new[] { "hfFromDate", from, "hfToDate", to }.Concat(more).ToArray());
+            return new Browser().Open(page).Click(button, new[] { "hfFromDate", from, "hfToDate", to }.Concat(more).ToArray());
         }
 
         [Fact]
@@ -66,6 +65,7 @@ namespace LorbeVel.Tests
             Assert.Equal(new[] { "VoucherNo|VoucherDate|BranchName|ModelNo|SerialNo|Qty", "SI-003|2026-01-12|Central|M-200|SN4|1", "SI-003|2026-01-12|Central|M-300|SN5|2" },
                 Report("StockINVoucher.aspx", "btnss", "2026-01-08", "2026-01-31").Excel("StockIN_Voucher_Detail"));
         }
+
         [Fact]
         public void StockINVoucherDownloadsTheVouchers()
         {
