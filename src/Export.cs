@@ -17,7 +17,7 @@ public class Export
         gv.DataSource = clientsList;
         gv.DataBind();
         Response.ClearContent();
-        Response.AddHeader("content-disposition", "attachment; filename=" + filename + "_" + DateTime.Now.ToString() + ".xls");
+        Response.AddHeader("content-disposition", "attachment; filename=\"" + filename + "_" + DateTime.Now.ToString() + ".xls\"");
         Response.ContentType = "application/excel";
 
         StringWriter sw = new StringWriter();
@@ -35,7 +35,8 @@ public class Export
         Document PDFdoc = new Document(PageSize.A4, 10, 10, 10, 10);
         try
         {
-            PdfWriter.GetInstance(PDFdoc, HttpContext.Current.Response.OutputStream);
+            MemoryStream pdfStream = new MemoryStream();
+            PdfWriter.GetInstance(PDFdoc, pdfStream);
             PDFdoc.Open();
             Chunk c1 = new Chunk("Lakeview", FontFactory.GetFont("Verdana", 11));
             Paragraph p1 = new Paragraph();
@@ -54,7 +55,7 @@ public class Export
                     Font f = FontFactory.GetFont("Helvetica", 14, Font.BOLD, BaseColor.WHITE);
                     PdfPCell headerCell = new PdfPCell(new Phrase(dt.Columns[columns].ColumnName, f));
                     headerCell.HorizontalAlignment = Element.ALIGN_CENTER;
-                    headerCell.VerticalAlignment = Element.ALIGN_CENTER;
+                    headerCell.VerticalAlignment = Element.ALIGN_MIDDLE;
                     headerCell.BackgroundColor = new BaseColor(158, 81, 00);
                     datatable.AddCell(headerCell);
                 }
@@ -71,8 +72,8 @@ public class Export
             PDFdoc.Close();
 
             Response.ContentType = "application/pdf";
-            Response.AddHeader("content-disposition", "attachment; filename= " + filename + "_" + DateTime.Now.ToString() + ".pdf");
-            HttpContext.Current.Response.Write(PDFdoc);
+            Response.AddHeader("content-disposition", "attachment; filename= \"" + filename + "_" + DateTime.Now.ToString() + ".pdf\"");
+            HttpContext.Current.Response.BinaryWrite(pdfStream.ToArray());
             Response.Flush();
             Response.End();
 

@@ -82,7 +82,7 @@ namespace LorbeVel
                 gv.DataSource = Dt;
                 gv.DataBind();
                 Response.ClearContent();
-                Response.AddHeader("content-disposition", "attachment; filename=" + filename + "_" + DateTime.Now.ToString() + ".xls");
+                Response.AddHeader("content-disposition", "attachment; filename=\"" + filename + "_" + DateTime.Now.ToString() + ".xls\"");
                 Response.ContentType = "application/excel";
 
                 StringWriter sw = new StringWriter();
@@ -96,7 +96,8 @@ namespace LorbeVel
                 Document PDFdoc = new Document(PageSize.A4, 10, 10, 10, 10);
                 try
                 {
-                    PdfWriter.GetInstance(PDFdoc, HttpContext.Current.Response.OutputStream);
+                    MemoryStream pdfStream = new MemoryStream();
+                    PdfWriter.GetInstance(PDFdoc, pdfStream);
                     PDFdoc.Open();
                     Chunk c1 = new Chunk("Harbor Co", FontFactory.GetFont("Verdana", 11));
                     Paragraph p1 = new Paragraph();
@@ -115,7 +116,7 @@ namespace LorbeVel
                             Font f = FontFactory.GetFont("Helvetica", 8, Font.BOLD, BaseColor.WHITE);
                             PdfPCell headerCell = new PdfPCell(new Phrase(dt.Columns[columns].ColumnName, f));
                             headerCell.HorizontalAlignment = Element.ALIGN_CENTER;
-                            headerCell.VerticalAlignment = Element.ALIGN_CENTER;
+                            headerCell.VerticalAlignment = Element.ALIGN_MIDDLE;
                             headerCell.BackgroundColor = new BaseColor(158, 81, 00); datatable.AddCell(headerCell);
                         }
                         for (int rows = 0; rows < dt.Rows.Count; rows++)
@@ -131,8 +132,8 @@ namespace LorbeVel
                     PDFdoc.Close();
 
                     Response.ContentType = "application/pdf";
-                    Response.AddHeader("content-disposition", "attachment; filename= " + filename + "_" + DateTime.Now.ToString() + ".pdf");
-                    HttpContext.Current.Response.Write(PDFdoc);
+                    Response.AddHeader("content-disposition", "attachment; filename= \"" + filename + "_" + DateTime.Now.ToString() + ".pdf\"");
+                    HttpContext.Current.Response.BinaryWrite(pdfStream.ToArray());
                     Response.Flush();
                     Response.End();
 

@@ -98,7 +98,7 @@ namespace LorbeVel
                     Response.ClearContent();
                     // The timestamp in the file name follows the server's current culture, so its
                     // separators and order vary with that setting.
-                    Response.AddHeader("content-disposition", "attachment; filename=" + filename + "_" + DateTime.Now.ToString() + ".xls");
+                    Response.AddHeader("content-disposition", "attachment; filename=\"" + filename + "_" + DateTime.Now.ToString() + ".xls\"");
                     Response.ContentType = "application/excel";
                     StringWriter sw = new StringWriter();
                     HtmlTextWriter htw = new HtmlTextWriter(sw);
@@ -118,8 +118,9 @@ namespace LorbeVel
                     {
 
                         // The writer must be attached before Open so that the document streams
-                        // straight into the response output.
-                        PdfWriter.GetInstance(pdfDoc, HttpContext.Current.Response.OutputStream);
+                        // into pdfStream, whose bytes then go to the response output.
+                        MemoryStream pdfStream = new MemoryStream();
+                        PdfWriter.GetInstance(pdfDoc, pdfStream);
 
                         pdfDoc.Open();
 
@@ -147,7 +148,7 @@ namespace LorbeVel
                                 // Columns.Count cells, so these header cells form the first row.
                                 PdfPCell cellCell1_InoviceDate = new PdfPCell(new Phrase(dtEmployee.Columns[column].ColumnName, boldFont));
                                 cellCell1_InoviceDate.HorizontalAlignment = iTextSharp.text.Element.ALIGN_CENTER;
-                                cellCell1_InoviceDate.VerticalAlignment = iTextSharp.text.Element.ALIGN_CENTER;
+                                cellCell1_InoviceDate.VerticalAlignment = iTextSharp.text.Element.ALIGN_MIDDLE;
                                 cellCell1_InoviceDate.BackgroundColor = new BaseColor(158, 81, 0);
                                 PdfTable.AddCell(cellCell1_InoviceDate);
                             }
@@ -169,9 +170,9 @@ namespace LorbeVel
 
                         Response.ContentType = "application/pdf";
 
-                        Response.AddHeader("content-disposition", "attachment; filename= " + filename + "_" + DateTime.Now.ToString() + ".pdf");
+                        Response.AddHeader("content-disposition", "attachment; filename= \"" + filename + "_" + DateTime.Now.ToString() + ".pdf\"");
 
-                        HttpContext.Current.Response.Write(pdfDoc);
+                        HttpContext.Current.Response.BinaryWrite(pdfStream.ToArray());
                         Response.Flush();
                         Response.End();
 

@@ -98,7 +98,7 @@ namespace LorbeVel
 
                 Response.ClearContent();
                
-                Response.AddHeader("content-disposition", "attachment; filename=" + filename + "_" + DateTime.Now.ToString() + ".xls");
+                Response.AddHeader("content-disposition", "attachment; filename=\"" + filename + "_" + DateTime.Now.ToString() + ".xls\"");
                 Response.ContentType = "application/excel";
                 System.IO.StringWriter sw = new System.IO.StringWriter();
                 HtmlTextWriter htw = new HtmlTextWriter(sw);
@@ -114,7 +114,8 @@ namespace LorbeVel
                 Document document = new Document(PageSize.A4, 10, 10, 10, 10);
                 try
                 {
-                    PdfWriter.GetInstance(document, HttpContext.Current.Response.OutputStream);
+                    MemoryStream pdfStream = new MemoryStream();
+                    PdfWriter.GetInstance(document, pdfStream);
                     document.Open();
                     Chunk c = new Chunk("Fabrikam", FontFactory.GetFont("Verdana", 11));
                     Paragraph ctitle = new Paragraph();
@@ -137,7 +138,7 @@ namespace LorbeVel
 
                             PdfPCell hcell = new PdfPCell(new Phrase(dt.Columns[column].ColumnName, font));
                             hcell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
-                            hcell.VerticalAlignment = PdfPCell.ALIGN_CENTER;
+                            hcell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                             hcell.BackgroundColor = new iTextSharp.text.BaseColor(158, 81, 0);
                             table.AddCell(hcell);
 
@@ -159,8 +160,8 @@ namespace LorbeVel
                     }
                     document.Close();
                     Response.ContentType = "application/pdf";
-                    Response.AddHeader("content-disposition", "attachment; filename= " + filename + "_" + DateTime.Now.ToString() + ".pdf");
-                    HttpContext.Current.Response.Write(document);
+                    Response.AddHeader("content-disposition", "attachment; filename= \"" + filename + "_" + DateTime.Now.ToString() + ".pdf\"");
+                    HttpContext.Current.Response.BinaryWrite(pdfStream.ToArray());
                     Response.Flush();
                     Response.End();
                 }

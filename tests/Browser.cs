@@ -56,7 +56,7 @@ namespace LorbeVel.Tests
         public string[] Excel(string fileName)
         {
             Assert.Equal("application/excel", Response.Content.Headers.ContentType.MediaType);
-            Assert.StartsWith("attachment; filename=" + fileName + "_", string.Join("", Response.Content.Headers.GetValues("content-disposition")));
+            Assert.StartsWith("attachment; filename=\"" + fileName + "_", string.Join("", Response.Content.Headers.GetValues("content-disposition")));
             return Regex.Matches(Html, "<tr>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>()
                 .Select(row => string.Join("|", Regex.Matches(row.Value, "<t[hd][^>]*>(.*?)</t[hd]>").Cast<Match>().Select(c => c.Groups[1].Value))).ToArray();
         }

@@ -29,7 +29,7 @@ namespace LorbeVel.Tests
             context.Response.Flush();
 
             Assert.Equal("application/excel", context.Response.ContentType);
-            Assert.StartsWith("attachment; filename=StockIN_Voucher_", context.Response.Headers["content-disposition"]);
+            Assert.StartsWith("attachment; filename=\"StockIN_Voucher_", context.Response.Headers["content-disposition"]);
             string body = output.ToString();
             Assert.Matches("<th[^>]*>VoucherNo</th><th[^>]*>TotalQty</th>", body);
             Assert.Matches("<td>SI-001</td><td>3</td>", body);
@@ -46,7 +46,7 @@ namespace LorbeVel.Tests
                 new Export().ToPDF(new HttpResponseWrapper(HttpContext.Current.Response), Vouchers(), "StockIN_Voucher");
 
                 Assert.Equal("application/pdf", HttpContext.Current.Response.ContentType);
-                Assert.StartsWith("attachment; filename= StockIN_Voucher_", HttpContext.Current.Response.Headers["content-disposition"]);
+                Assert.StartsWith("attachment; filename= \"StockIN_Voucher_", HttpContext.Current.Response.Headers["content-disposition"]);
                 string body = output.ToString();
                 Assert.StartsWith("%PDF", body);
                 Assert.Contains("%%EOF", body);
