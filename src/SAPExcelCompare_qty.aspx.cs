@@ -95,7 +95,6 @@ namespace LorbeVel
         public void ExportData(DataTable Dt, string action, string filename)
         {
 
-            Export eo = new Export();
             if (action == "EXCEL")
             {
                 GridView gv = new GridView();

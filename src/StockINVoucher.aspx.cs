@@ -88,7 +88,6 @@ namespace LorbeVel
         }
         public void ExportData(DataTable Dt, string action, string filename)
         {
-            Export exp = new Export();
             switch (action)
             {
                 case "EXCEL":

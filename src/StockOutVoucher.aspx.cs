@@ -86,7 +86,6 @@ namespace LorbeVel
 
         public void ExportData(DataTable Dt, string action, string filename)
         {
-            Export eg = new Export();
 
 
             if (action == "EXCEL")
