@@ -29,18 +29,18 @@ namespace LorbeVel
         }
         protected void btnGetFilles_Click(object sender, EventArgs e)
         {
-            FileNameReq ww = new FileNameReq(hfFromDate.Value);
+            FileNameReq obj = new FileNameReq(hfFromDate.Value);
 
             var js2 = new JavaScriptSerializer();
-          string input2 = js2.Serialize(ww);
+          string input2 = js2.Serialize(obj);
 
             var client3 = new HttpClient();
             HttpContent requestContent2 = new StringContent(input2, System.Text.Encoding.UTF8, "application/json");
-            HttpResponseMessage dtResult11;
-            dtResult11 = client3.PostAsync(apiUrl + "api/SAPExcelData/fetchFileName", requestContent2).Result;
-            if (dtResult11.IsSuccessStatusCode)
+            HttpResponseMessage response;
+            response = client3.PostAsync(apiUrl + "api/SAPExcelData/fetchFileName", requestContent2).Result;
+            if (response.IsSuccessStatusCode)
             {
-                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(dtResult11.Content.ReadAsStringAsync().Result);
+                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(response.Content.ReadAsStringAsync().Result);
 
                 ddlFileName.DataTextField = "FileName";
                 ddlFileName.DataValueField = "FileName";
@@ -57,18 +57,18 @@ namespace LorbeVel
 
         protected void btnScanned_Not_Found_Transfer_Click(object sender, EventArgs e)
         {
-            FileNameBranch_Date ww = new FileNameBranch_Date(ddlFileName.SelectedValue.ToString(), hfFromDate.Value);
+            FileNameBranch_Date obj = new FileNameBranch_Date(ddlFileName.SelectedValue.ToString(), hfFromDate.Value);
 
             var js2 = new JavaScriptSerializer();
-            string input2 = js2.Serialize(ww);
+            string input2 = js2.Serialize(obj);
 
             var client3 = new HttpClient();
             HttpContent requestContent2 = new StringContent(input2, System.Text.Encoding.UTF8, "application/json");
-            HttpResponseMessage dtResult11;
-            dtResult11 = client3.PostAsync(apiUrl + "api/SAPExcelData/fetchSAPExcel_compare_withScandata", requestContent2).Result;
-            if (dtResult11.IsSuccessStatusCode)
+            HttpResponseMessage response;
+            response = client3.PostAsync(apiUrl + "api/SAPExcelData/fetchSAPExcel_compare_withScandata", requestContent2).Result;
+            if (response.IsSuccessStatusCode)
             {
-                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(dtResult11.Content.ReadAsStringAsync().Result);
+                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(response.Content.ReadAsStringAsync().Result);
                 ExportData(dtResult, "EXCEL", "SAP_Excel_Compare_with_ScanData");
             }
         }
@@ -154,18 +154,18 @@ namespace LorbeVel
 
         protected void btnNot_Found_in_SAP_Excel_Transfer_Click(object sender, EventArgs e)
         {
-            FileNameBranch_Date ww = new FileNameBranch_Date(ddlFileName.SelectedValue.ToString(), hfFromDate.Value);
+            FileNameBranch_Date obj = new FileNameBranch_Date(ddlFileName.SelectedValue.ToString(), hfFromDate.Value);
 
             var js2 = new JavaScriptSerializer();
-            string input2 = js2.Serialize(ww);
+            string input2 = js2.Serialize(obj);
 
             var client3 = new HttpClient();
             HttpContent requestContent2 = new StringContent(input2, System.Text.Encoding.UTF8, "application/json");
-            HttpResponseMessage dtResult11;
-            dtResult11 = client3.PostAsync(apiUrl + "api/SAPExcelData/fetchScandata_compare_with_SAPExcel", requestContent2).Result;
-            if (dtResult11.IsSuccessStatusCode)
+            HttpResponseMessage response;
+            response = client3.PostAsync(apiUrl + "api/SAPExcelData/fetchScandata_compare_with_SAPExcel", requestContent2).Result;
+            if (response.IsSuccessStatusCode)
             {
-                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(dtResult11.Content.ReadAsStringAsync().Result);
+                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(response.Content.ReadAsStringAsync().Result);
                 ExportData(dtResult, "EXCEL", "Scanned_Data_Compare_with_SAP_Excel");
             }
         }

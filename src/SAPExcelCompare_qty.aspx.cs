@@ -49,18 +49,18 @@ namespace LorbeVel
 
         protected void btnGetFilles_Click(object sender, EventArgs e)
         {
-            FileNameReq ww = new FileNameReq(hfFromDate.Value);
+            FileNameReq obj = new FileNameReq(hfFromDate.Value);
 
             var js2 = new JavaScriptSerializer();
-            string input2 = js2.Serialize(ww);
+            string input2 = js2.Serialize(obj);
 
             var client3 = new HttpClient();
             HttpContent requestContent2 = new StringContent(input2, System.Text.Encoding.UTF8, "application/json");
-            HttpResponseMessage dtResult11;
-            dtResult11 = client3.PostAsync(apiUrl + "api/SAPExcelData/fetchFileName", requestContent2).Result;
-            if (dtResult11.IsSuccessStatusCode)
+            HttpResponseMessage response;
+            response = client3.PostAsync(apiUrl + "api/SAPExcelData/fetchFileName", requestContent2).Result;
+            if (response.IsSuccessStatusCode)
             {
-                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(dtResult11.Content.ReadAsStringAsync().Result);
+                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(response.Content.ReadAsStringAsync().Result);
 
                 ddlFileName.DataTextField = "FileName";
                 ddlFileName.DataValueField = "FileName";
@@ -77,18 +77,18 @@ namespace LorbeVel
 
         protected void btnScanned_Not_Found_Transfer_Click(object sender, EventArgs e)
         {
-            FileNameBranch_Date_reportType_DateRange ww = new FileNameBranch_Date_reportType_DateRange(ddlFileName.SelectedValue.ToString(), hfFromDate.Value, ddlReportType.SelectedValue.ToString(), hfSAPFromDate.Value, hfSAPToDate.Value);
+            FileNameBranch_Date_reportType_DateRange obj = new FileNameBranch_Date_reportType_DateRange(ddlFileName.SelectedValue.ToString(), hfFromDate.Value, ddlReportType.SelectedValue.ToString(), hfSAPFromDate.Value, hfSAPToDate.Value);
 
             var js2 = new JavaScriptSerializer();
-            string input2 = js2.Serialize(ww);
+            string input2 = js2.Serialize(obj);
 
             var client3 = new HttpClient();
             HttpContent requestContent2 = new StringContent(input2, System.Text.Encoding.UTF8, "application/json");
-            HttpResponseMessage dtResult11;
-            dtResult11 = client3.PostAsync(apiUrl + "api/SAPExcelData/fetchData_Compare_Issue_Receipt_WithSAPFile", requestContent2).Result;
-            if (dtResult11.IsSuccessStatusCode)
+            HttpResponseMessage response;
+            response = client3.PostAsync(apiUrl + "api/SAPExcelData/fetchData_Compare_Issue_Receipt_WithSAPFile", requestContent2).Result;
+            if (response.IsSuccessStatusCode)
             {
-                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(dtResult11.Content.ReadAsStringAsync().Result);
+                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(response.Content.ReadAsStringAsync().Result);
                 ExportData(dtResult, "EXCEL", "SAP_Excel_Compare_with_ScanData");
             }
         }

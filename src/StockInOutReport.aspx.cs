@@ -50,11 +50,11 @@ namespace LorbeVel
 
             var client = new HttpClient();
             HttpContent requestContent = new StringContent(input, System.Text.Encoding.UTF8, "application/json");
-            HttpResponseMessage dtResult11;
-            dtResult11 = client.PostAsync(apiUrl + "api/Branch/fetchBranch_UserRingh", requestContent).Result;
-            if (dtResult11.IsSuccessStatusCode)
+            HttpResponseMessage response;
+            response = client.PostAsync(apiUrl + "api/Branch/fetchBranch_UserRingh", requestContent).Result;
+            if (response.IsSuccessStatusCode)
             {
-                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(dtResult11.Content.ReadAsStringAsync().Result);
+                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(response.Content.ReadAsStringAsync().Result);
 
                 ddlBranch.DataTextField = "BranchName";
                 ddlBranch.DataValueField = "BranchID";
@@ -72,11 +72,11 @@ namespace LorbeVel
 
             var client = new HttpClient();
             HttpContent requestContent = new StringContent(input, System.Text.Encoding.UTF8, "application/json");
-            HttpResponseMessage dtResult11;
-            dtResult11 = client.PostAsync(apiUrl + "api/Stock/FetchStock_IN_Out", requestContent).Result;
-            if (dtResult11.IsSuccessStatusCode)
+            HttpResponseMessage response;
+            response = client.PostAsync(apiUrl + "api/Stock/FetchStock_IN_Out", requestContent).Result;
+            if (response.IsSuccessStatusCode)
             {
-                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(dtResult11.Content.ReadAsStringAsync().Result);
+                DataTable dtResult = JsonConvert.DeserializeObject<DataTable>(response.Content.ReadAsStringAsync().Result);
                 ExportData(dtResult, "EXCEL", "Stock_In_Out_Detail");
             }
         }

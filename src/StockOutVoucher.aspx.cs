@@ -34,7 +34,7 @@ namespace LorbeVel
         {
            
 
-            var PostOrderItems1 = new
+            var searchValues = new
             {
                 FromDate = hfFromDate.Value,
                 ToDate = hfToDate.Value ,
@@ -42,17 +42,17 @@ namespace LorbeVel
 
             };
 
-            var response11 = new JavaScriptSerializer().Serialize(PostOrderItems1);
-            HttpClient client11 = new HttpClient();
+            var jsonRequest = new JavaScriptSerializer().Serialize(searchValues);
+            HttpClient client = new HttpClient();
 
-            HttpContent content = new StringContent(response11, System.Text.Encoding.UTF8, "application/json");
-            HttpResponseMessage responseNextPage = client11.PostAsync(apiUrl + "api/Stock/FetchStockOut_ItemDetail", content).Result;
+            HttpContent content = new StringContent(jsonRequest, System.Text.Encoding.UTF8, "application/json");
+            HttpResponseMessage response = client.PostAsync(apiUrl + "api/Stock/FetchStockOut_ItemDetail", content).Result;
 
-            if (responseNextPage.IsSuccessStatusCode)
+            if (response.IsSuccessStatusCode)
             {
                
 
-                DataTable dt = JsonConvert.DeserializeObject<System.Data.DataTable>(responseNextPage.Content.ReadAsStringAsync().Result);
+                DataTable dt = JsonConvert.DeserializeObject<DataTable>(response.Content.ReadAsStringAsync().Result);
                 ExportData(dt,"EXCEL", "StockOut_Voucher_Detail");
             }
         }
@@ -61,7 +61,7 @@ namespace LorbeVel
         {
 
 
-            var PostOrderItems1 = new
+            var searchValues = new
             {
                 FromDate = hfFromDate.Value,
                 ToDate = hfToDate.Value,
@@ -69,17 +69,17 @@ namespace LorbeVel
 
             };
 
-            var response11 = new JavaScriptSerializer().Serialize(PostOrderItems1);
-            HttpClient client11 = new HttpClient();
+            var jsonRequest = new JavaScriptSerializer().Serialize(searchValues);
+            HttpClient client = new HttpClient();
 
-            HttpContent content = new StringContent(response11, System.Text.Encoding.UTF8, "application/json");
-            HttpResponseMessage responseNextPage = client11.PostAsync(apiUrl + "api/Stock/fetchStockOutVoucher_Excel", content).Result;
+            HttpContent content = new StringContent(jsonRequest, System.Text.Encoding.UTF8, "application/json");
+            HttpResponseMessage response = client.PostAsync(apiUrl + "api/Stock/fetchStockOutVoucher_Excel", content).Result;
 
-            if (responseNextPage.IsSuccessStatusCode)
+            if (response.IsSuccessStatusCode)
             {
 
 
-                DataTable dt = JsonConvert.DeserializeObject<System.Data.DataTable>(responseNextPage.Content.ReadAsStringAsync().Result);
+                DataTable dt = JsonConvert.DeserializeObject<DataTable>(response.Content.ReadAsStringAsync().Result);
                 ExportData(dt, "EXCEL", "StockOut_Voucher");
             }
         }

@@ -45,24 +45,24 @@ namespace LorbeVel
         public void BindBranch()
         {
 
-            var PostOrderItems1 = new
+            var searchValues = new
             {
                 UserID = strUserID
                        
 
             };
 
-            var response11 = new JavaScriptSerializer().Serialize(PostOrderItems1);
-            HttpClient client11 = new HttpClient();
+            var jsonRequest = new JavaScriptSerializer().Serialize(searchValues);
+            HttpClient client = new HttpClient();
 
-            HttpContent content = new StringContent(response11, System.Text.Encoding.UTF8, "application/json");
-            HttpResponseMessage responseNextPage = client11.PostAsync(apiUrl + "api/Branch/fetchBranch_UserRingh", content).Result;
+            HttpContent content = new StringContent(jsonRequest, System.Text.Encoding.UTF8, "application/json");
+            HttpResponseMessage response = client.PostAsync(apiUrl + "api/Branch/fetchBranch_UserRingh", content).Result;
 
-            if (responseNextPage.IsSuccessStatusCode)
+            if (response.IsSuccessStatusCode)
             {
 
 
-                DataTable dt = JsonConvert.DeserializeObject<System.Data.DataTable>(responseNextPage.Content.ReadAsStringAsync().Result);
+                DataTable dt = JsonConvert.DeserializeObject<DataTable>(response.Content.ReadAsStringAsync().Result);
                 ddlBranch.DataTextField = "BranchName";
                 ddlBranch.DataValueField = "BranchID";
                 ddlBranch.DataSource = dt;
@@ -90,7 +90,7 @@ namespace LorbeVel
 
 
 
-            var PostOrderItems1 = new
+            var searchValues = new
             {
                 BranchID = ddlBranch.SelectedValue.ToString(),
                 FromDate = hfFromDate.Value,
@@ -100,17 +100,17 @@ namespace LorbeVel
 
             };
 
-            var response11 = new JavaScriptSerializer().Serialize(PostOrderItems1);
-            HttpClient client11 = new HttpClient();
+            var jsonRequest = new JavaScriptSerializer().Serialize(searchValues);
+            HttpClient client = new HttpClient();
 
-            HttpContent content = new StringContent(response11, System.Text.Encoding.UTF8, "application/json");
-            HttpResponseMessage responseNextPage = client11.PostAsync(apiUrl + "api/Stock/FetchStockOut_ItemDetail_Excel", content).Result;
+            HttpContent content = new StringContent(jsonRequest, System.Text.Encoding.UTF8, "application/json");
+            HttpResponseMessage response = client.PostAsync(apiUrl + "api/Stock/FetchStockOut_ItemDetail_Excel", content).Result;
 
-            if (responseNextPage.IsSuccessStatusCode)
+            if (response.IsSuccessStatusCode)
             {
 
 
-                DataTable dt = JsonConvert.DeserializeObject<System.Data.DataTable>(responseNextPage.Content.ReadAsStringAsync().Result);
+                DataTable dt = JsonConvert.DeserializeObject<DataTable>(response.Content.ReadAsStringAsync().Result);
                 ExportData(dt, "EXCEL", "StockOut_Voucher_Detail");
             }
         }
@@ -119,7 +119,7 @@ namespace LorbeVel
         {
 
 
-            var PostOrderItems1 = new
+            var searchValues = new
             {
                 BranchID = ddlBranch.SelectedValue.ToString(),
                 FromDate = hfFromDate.Value,
@@ -128,17 +128,17 @@ namespace LorbeVel
 
             };
 
-            var response11 = new JavaScriptSerializer().Serialize(PostOrderItems1);
-            HttpClient client11 = new HttpClient();
+            var jsonRequest = new JavaScriptSerializer().Serialize(searchValues);
+            HttpClient client = new HttpClient();
 
-            HttpContent content = new StringContent(response11, System.Text.Encoding.UTF8, "application/json");
-            HttpResponseMessage responseNextPage = client11.PostAsync(apiUrl + "api/Stock/fetchStockOutVoucher_Excel", content).Result;
+            HttpContent content = new StringContent(jsonRequest, System.Text.Encoding.UTF8, "application/json");
+            HttpResponseMessage response = client.PostAsync(apiUrl + "api/Stock/fetchStockOutVoucher_Excel", content).Result;
 
-            if (responseNextPage.IsSuccessStatusCode)
+            if (response.IsSuccessStatusCode)
             {
 
 
-                DataTable dt = JsonConvert.DeserializeObject<System.Data.DataTable>(responseNextPage.Content.ReadAsStringAsync().Result);
+                DataTable dt = JsonConvert.DeserializeObject<DataTable>(response.Content.ReadAsStringAsync().Result);
                 ExportData(dt, "EXCEL", "StockOut_Voucher");
             }
         }
