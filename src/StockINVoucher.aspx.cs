@@ -132,33 +132,33 @@ namespace LorbeVel
                         pdfDoc.Add(p);
 
                         Font NormalFont = FontFactory.GetFont("ARIAL", 7);
-                        DataTable dtEmployee = Dt;
-                        if (dtEmployee != null)
+                        DataTable dt = Dt;
+                        if (dt != null)
                         {
                             // The column count fixes the width of every row. Each data row must
                             // add exactly that many cells, or the last row stays incomplete.
-                            PdfPTable PdfTable = new PdfPTable(dtEmployee.Columns.Count);
-                            PdfPCell PdfPCell = null;
-                            for (int column = 0; column < dtEmployee.Columns.Count; column++)
+                            PdfPTable PdfTable = new PdfPTable(dt.Columns.Count);
+                            PdfPCell cell = null;
+                            for (int column = 0; column < dt.Columns.Count; column++)
                             {
                                 Font boldFont = (FontFactory.GetFont(FontFactory.HELVETICA, 8, Font.BOLD, BaseColor.WHITE));
 
                                 // PdfPTable fills cells left to right and wraps after
                                 // Columns.Count cells, so these header cells form the first row.
-                                PdfPCell cellCell1_InoviceDate = new PdfPCell(new Phrase(dtEmployee.Columns[column].ColumnName, boldFont));
-                                cellCell1_InoviceDate.HorizontalAlignment = iTextSharp.text.Element.ALIGN_CENTER;
-                                cellCell1_InoviceDate.VerticalAlignment = iTextSharp.text.Element.ALIGN_MIDDLE;
-                                cellCell1_InoviceDate.BackgroundColor = new BaseColor(158, 81, 0);
-                                PdfTable.AddCell(cellCell1_InoviceDate);
+                                PdfPCell headerCell = new PdfPCell(new Phrase(dt.Columns[column].ColumnName, boldFont));
+                                headerCell.HorizontalAlignment = iTextSharp.text.Element.ALIGN_CENTER;
+                                headerCell.VerticalAlignment = iTextSharp.text.Element.ALIGN_MIDDLE;
+                                headerCell.BackgroundColor = new BaseColor(158, 81, 0);
+                                PdfTable.AddCell(headerCell);
                             }
-                            for (int row = 0; row < dtEmployee.Rows.Count; row++)
+                            for (int row = 0; row < dt.Rows.Count; row++)
                             {
-                                for (int column = 0; column < dtEmployee.Columns.Count; column++)
+                                for (int column = 0; column < dt.Columns.Count; column++)
                                 {
 
                                     // DBNull values turn into empty strings through ToString.
-                                    PdfPCell = new PdfPCell(new Phrase(new Chunk(dtEmployee.Rows[row][column].ToString(), NormalFont)));
-                                    PdfTable.AddCell(PdfPCell);
+                                    cell = new PdfPCell(new Phrase(new Chunk(dt.Rows[row][column].ToString(), NormalFont)));
+                                    PdfTable.AddCell(cell);
                                 }
                             }
                             pdfDoc.Add(PdfTable);
