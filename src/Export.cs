@@ -11,10 +11,10 @@ using System.Web.UI.WebControls;
 public class Export
 {
 
-    public void ToExcel(HttpResponseBase Response, DataTable clientsList, String filename)
+    public void ToExcel(HttpResponseBase Response, DataTable dataTable, String filename)
     {
         GridView gv = new GridView();
-        gv.DataSource = clientsList;
+        gv.DataSource = dataTable;
         gv.DataBind();
         Response.ClearContent();
         Response.AddHeader("content-disposition", "attachment; filename=\"" + filename + "_" + DateTime.Now.ToString() + ".xls\"");

@@ -35,7 +35,7 @@ namespace LorbeVel
                 if(Request.QueryString["SUIS"] != null)
                 {
                     Session.Add("UserID", Request.QueryString["SUIS"]);
-                    strUserID = Request.QueryString["SUIS"].ToString();
+                    strUserID = Request.QueryString["SUIS"];
                 }
                 BindBranch();
                

@@ -123,7 +123,7 @@ namespace LorbeVel
                     document.Add(ctitle);
                     Font arial = FontFactory.GetFont("ARIAL", 7);
 
-                    DataTable dt = (DataTable)Dt;
+                    DataTable dt = Dt;
                     if (dt != null)
                     {
                         PdfPTable table = new PdfPTable(dt.Columns.Count);

@@ -35,7 +35,7 @@ namespace LorbeVel
                 if(Request.QueryString["SUIS"] != null)
                 {
                     Session.Add("UserID", Request.QueryString["SUIS"]);
-                    strUserID = Request.QueryString["SUIS"].ToString();
+                    strUserID = Request.QueryString["SUIS"];
                 }
                 
                 BindBranch();
@@ -184,7 +184,7 @@ namespace LorbeVel
                     document.Add(ctitle);
                     Font arial = FontFactory.GetFont("ARIAL", 7);
 
-                    DataTable dt = (DataTable)Dt;
+                    DataTable dt = Dt;
                     if (dt != null)
                     {
                         PdfPTable table = new PdfPTable(dt.Columns.Count);
